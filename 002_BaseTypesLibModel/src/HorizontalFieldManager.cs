@@ -1,0 +1,16 @@
+using System.Runtime.Serialization;
+
+namespace BaseTypesLib.Model
+{
+    [DataContract(IsReference = true)]
+    public class HorizontalFieldManager : Manager
+    {
+        /// <summary>
+        /// The layout is fixed by the type and cannot be set.
+        /// </summary>
+        public override ManagerLayout ManagerLayout
+        {
+            get { return ManagerLayout.Horizontal; }
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using Microsoft.Practices.Prism.Events;
+
+namespace BBInterfaceNET.Events
+{
+    /// <summary>       
+	/// This class represents a project being closed
+	/// </summary>  
+    public class CloseProjectEvent:CompositePresentationEvent<string>
+    {
+    }
+}

@@ -1,0 +1,69 @@
+using System;
+using System.Windows;
+using System.Windows.Input;
+
+
+namespace BBInterfaceNET.Events.Commands
+{
+    /// <summary>
+    /// Freezable lets this command be declared as a XAML resource and bound, forwarding calls to
+    /// the wrapped Command.
+    /// </summary>
+    public class CommandReference : Freezable, ICommand
+    {
+        public static readonly DependencyProperty CommandProperty =
+            DependencyProperty.Register("Command", typeof(ICommand), typeof(CommandReference), new UIPropertyMetadata(null, OnCommandPropertyChanged));
+
+        public ICommand Command
+        {
+            get { return (ICommand)GetValue(CommandProperty); }
+            set { SetValue(CommandProperty, value); }
+        }
+
+        /// <summary>
+        /// Moves the CanExecuteChanged subscription from the old command to the new one, so only
+        /// the current command raises this wrapper's event.
+        /// </summary>
+        private static void OnCommandPropertyChanged(DependencyObject o, DependencyPropertyChangedEventArgs e)
+        {
+            CommandReference commandReference = o as CommandReference;
+            ICommand oldCommand = e.OldValue as ICommand;
+            ICommand newCommand = e.NewValue as ICommand;
+
+            if (oldCommand != null)
+                oldCommand.CanExecuteChanged -= commandReference.CanExecuteChanged;
+
+            if (newCommand != null)
+                newCommand.CanExecuteChanged += commandReference.CanExecuteChanged;
+        }
+
+        /// <summary>
+        /// With no wrapped command this reports executable, so bound controls stay enabled.
+        /// </summary>
+        public bool CanExecute(object parameter)
+        {
+            if (Command != null)
+                return Command.CanExecute(parameter);
+            return true;
+        }
+
+        public event EventHandler CanExecuteChanged;
+
+        /// <summary>
+        /// Does nothing while no command is set.
+        /// </summary>
+        public void Execute(object parameter)
+        {
+            if (Command != null)
+                Command.Execute(parameter);
+        }
+
+        /// <summary>
+        /// Required by Freezable for cloning and freezing.
+        /// </summary>
+        protected override Freezable CreateInstanceCore()
+        {
+            return new CommandReference();
+        }
+    }
+}

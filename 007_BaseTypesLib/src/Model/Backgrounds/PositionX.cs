@@ -1,0 +1,10 @@
+namespace BaseTypesLib.Model.Backgrounds
+{
+    public enum PositionX
+    {
+        /// <summary>
+        /// Horizontal anchor for an image background.
+        /// </summary>
+        Left, Center, Right
+    }
+}

@@ -1,0 +1,10 @@
+namespace BaseTypesLib.Model
+{
+    public enum FieldVisibility
+    {
+        /// <summary>
+        /// Access level given to a field.
+        /// </summary>
+        Public, Private, Protected
+    }
+}
