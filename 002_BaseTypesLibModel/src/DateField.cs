@@ -17,9 +17,9 @@ namespace BaseTypesLib.Model
         public DateField() {
             // DateTime.Now makes each new field's saved Date depend on when it was created.
             this.date = DateTime.Now;
-            this.mode = DateFieldMode.DateOnly;
-            this.TimeFormat = BaseTypesControlLib.Controls.TimeFormat.ShortTime;
-            this.DateFormat = BaseTypesControlLib.Controls.DateFormat.ShortDate;
+            this.mode = DateFieldMode.Date;
+            this.TimeFormat = BaseTypesControlLib.Controls.TimeFormat.Short;
+            this.DateFormat = BaseTypesControlLib.Controls.DateFormat.Short;
         }
 
         private string label;

@@ -5,7 +5,7 @@ using BBInterfaceNET.ViewModels;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
-using Microsoft.Practices.Unity;
+using Unity;
 using BBInterfaceNET.Events;
 using BBInterfaceNET.Events.Commands;
 using System.IO;

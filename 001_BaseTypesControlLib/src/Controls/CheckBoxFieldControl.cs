@@ -1,5 +1,5 @@
 using System.Windows;
-using BaseTypesControlLib.Interfaces;
+using BaseTypesLib.Interfaces;
 
 namespace BaseTypesControlLib.Controls
 {

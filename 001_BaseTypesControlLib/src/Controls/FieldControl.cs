@@ -1,6 +1,6 @@
 using System.Windows.Controls;
 using System.Windows;
-using BaseTypesControlLib.Interfaces;
+using BaseTypesLib.Interfaces;
 
 namespace BaseTypesControlLib.Controls
 {

@@ -1,5 +1,5 @@
 using System.Windows;
-using BaseTypesControlLib.Interfaces;
+using BaseTypesLib.Interfaces;
 using System.Windows.Controls;
 
 namespace BaseTypesControlLib.Controls

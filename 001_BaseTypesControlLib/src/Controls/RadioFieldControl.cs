@@ -1,6 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
-using BaseTypesControlLib.Interfaces;
+using BaseTypesLib.Interfaces;
 
 namespace BaseTypesControlLib.Controls
 {

@@ -1,7 +1,7 @@
 using System.Timers;
 using System.Windows;
 using System.Windows.Controls;
-using BaseTypesControlLib.Interfaces;
+using BaseTypesLib.Interfaces;
 using Microsoft.Win32;
 
 namespace BaseTypesControlLib.Controls

@@ -9,7 +9,7 @@ using System.ComponentModel;
 using Microsoft.Practices.Prism.ViewModel;
 using Microsoft.Practices.Prism.Events;
 using BaseTypesLib.Model;
-using Microsoft.Practices.Unity;
+using Unity;
 using BBInterfaceNET.CommonServices;
 
 namespace BBInterfaceNET.Designer.ViewModels

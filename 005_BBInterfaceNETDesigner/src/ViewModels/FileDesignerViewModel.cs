@@ -7,7 +7,7 @@ using System.Reflection;
 using System.Windows.Input;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using BaseTypesLib.Model;
 using BBInterfaceNET.CommonServices;
 using BBInterfaceNET.Designer.Services;

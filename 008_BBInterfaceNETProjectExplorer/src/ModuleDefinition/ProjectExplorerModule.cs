@@ -1,5 +1,5 @@
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
 using BBInterfaceNET.ProjectExplorer.Views;
 using Microsoft.Practices.Prism.Regions;
 using BBInterfaceNET.ProjectExplorer.ViewModels;

@@ -6,7 +6,6 @@ using System.Windows.Interactivity;
 using BBInterfaceNET.PropertiesWindow.ViewModels;
 using System.Windows.Forms;
 using System.Windows;
-using BBInterfaceNET.FieldInfrastructure.GUI;
 
 namespace BBInterfaceNET.PropertiesWindow.Behaviors
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using BBInterfaceNET.CommonServices;
 using BaseTypesLib.Model;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace BBInterfaceNET.Toolbox.Services
 {

@@ -1,7 +1,7 @@
 using System.Windows.Controls;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using ExplorerInfrastructure;
 using LayoutWindow.Views;
 

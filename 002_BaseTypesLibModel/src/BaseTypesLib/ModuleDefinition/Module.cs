@@ -1,6 +1,6 @@
 using System.Linq;
 using System.Windows;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Prism.Modularity;
 using ExplorerInfrastructure;
 using System.Reflection;

@@ -1,0 +1,9 @@
+namespace BaseTypesLib.Interfaces
+{
+    /// <summary>
+    /// Marks the fields that draw text in a style of their own.
+    /// </summary>
+    public interface IDrawStyle
+    {
+    }
+}
