@@ -216,6 +216,7 @@ namespace BBInterfaceNET
                     // project is created.
                     pe.CreateNewProject(projInfo);
                     ((DelegateCommand)GenerateCommand.Command).RaiseCanExecuteChanged();
+                    ((DelegateCommand)CloseProjectCommand.Command).RaiseCanExecuteChanged();
                 }
             });
         }
@@ -234,6 +235,7 @@ namespace BBInterfaceNET
             OpenProjectEvent evt = eventAggregator.GetEvent<OpenProjectEvent>();
             evt.Publish(filePath);
             ((DelegateCommand)GenerateCommand.Command).RaiseCanExecuteChanged();
+            ((DelegateCommand)CloseProjectCommand.Command).RaiseCanExecuteChanged();
         }
 
         //The project file that is closed.
@@ -249,6 +251,7 @@ namespace BBInterfaceNET
             CloseProjectEvent evt = eventAggregator.GetEvent<CloseProjectEvent>();
             evt.Publish(previousProjName);
             ((DelegateCommand)GenerateCommand.Command).RaiseCanExecuteChanged();
+            ((DelegateCommand)CloseProjectCommand.Command).RaiseCanExecuteChanged();
         }
 
         private bool OnCanCloseProject()
