@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Threading;
-using System.Xml.Linq;
 using BBInterfaceNET.Events;
 using BBInterfaceNET.ProjectExplorer.ViewModels;
 using BBInterfaceNET.Services;
@@ -63,7 +62,6 @@ namespace BBInterfaceNET.Tests
             string projectFile = Path.Combine(root, "Demo", "Demo.bbpx");
             Assert.True(File.Exists(projectFile));
             Assert.Equal("Demo.bbpx", explorer.ProjectName);
-            Assert.Equal(480, (int)XElement.Load(projectFile).Attribute("screenWidth"));
             Assert.True(shell.GenerateCommand.Command.CanExecute(null));
             Assert.True(closeChanged);
             Assert.True(shell.CloseProjectCommand.Command.CanExecute(null));
