@@ -33,9 +33,9 @@ namespace BaseTypesLib.Converters
             if (font == null)
             {
                 var projInfo = ProjectInfo.GetInstance();
-                return projInfo.FontSize == 0 ? 27 : projInfo.FontSize;
+                return (double)(projInfo.FontSize == 0 ? 27 : projInfo.FontSize);
             }
-            return font.Height;
+            return (double)font.Height;
         }
 
         public object ConvertBack(object value, System.Type targetType, object parameter, System.Globalization.CultureInfo culture)
