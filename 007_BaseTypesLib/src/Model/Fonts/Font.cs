@@ -5,6 +5,7 @@ using System.Xml.Linq;
 namespace BaseTypesLib.Model.Fonts
 {
     [System.ComponentModel.Editor(typeof(BaseTypesLib.UiTypeEditors.FontEditor), typeof(System.Drawing.Design.UITypeEditor))]
+    [System.ComponentModel.TypeConverter(typeof(BaseTypesLib.TypeConverters.FontTypeConverter))]
     public class Font : System.ComponentModel.INotifyPropertyChanged
     {
         private int height;
