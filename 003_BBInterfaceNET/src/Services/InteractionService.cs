@@ -13,7 +13,7 @@ namespace BBInterfaceNET.Services
     {
         public void ShowMessageBox(string caption, string text, Action<bool> callback)
         {
-            MessageBoxResult result = MessageBox.Show(text, caption, MessageBoxButton.OKCancel);
+            MessageBoxResult result = MessageBox.Show(text, caption, MessageBoxButton.OK);
             callback(result == MessageBoxResult.OK);
         }
 
