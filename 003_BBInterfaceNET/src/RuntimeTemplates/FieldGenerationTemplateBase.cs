@@ -11,16 +11,14 @@ namespace BBInterfaceNET.RuntimeTemplates
     /// </summary>
     public class FieldGenerationTemplateBase
     {
-        private StringBuilder generationEnvironment = new StringBuilder();
+        private readonly StringBuilder generationEnvironment = new StringBuilder();
         private readonly List<string> indents = new List<string>();
-        private string currentIndent = "";
         private bool atLineStart = true;
         private readonly ToStringInstanceHelper toStringHelper = new ToStringInstanceHelper();
 
         protected StringBuilder GenerationEnvironment
         {
             get { return generationEnvironment; }
-            set { generationEnvironment = value; }
         }
 
         public ToStringInstanceHelper ToStringHelper
@@ -45,7 +43,7 @@ namespace BBInterfaceNET.RuntimeTemplates
                 if (lines[i].TrimEnd('\r').Length > 0)
                 {
                     if (atLineStart)
-                        GenerationEnvironment.Append(currentIndent);
+                        GenerationEnvironment.Append(string.Concat(indents));
                     atLineStart = false;
                 }
                 GenerationEnvironment.Append(lines[i]);
@@ -66,14 +64,11 @@ namespace BBInterfaceNET.RuntimeTemplates
         public void PushIndent(string indent)
         {
             indents.Add(indent);
-            currentIndent += indent;
         }
 
         public void PopIndent()
         {
-            string last = indents[indents.Count - 1];
             indents.RemoveAt(indents.Count - 1);
-            currentIndent = currentIndent.Substring(0, currentIndent.Length - last.Length);
         }
 
         /// <summary>

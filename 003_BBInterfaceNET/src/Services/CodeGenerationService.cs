@@ -34,7 +34,7 @@ namespace BBInterfaceNET.Services
                     foreach (string file in files)
                     {
                         GenerateFile(Path.Combine(projectPath, file),
-                            Path.Combine(Path.Combine(outputDir, "view"), Path.ChangeExtension(file, ".java")));
+                            Path.Combine(outputDir, "view", Path.ChangeExtension(file, ".java")));
                     }
                 }
                 catch (Exception e)
