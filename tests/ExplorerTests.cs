@@ -155,6 +155,17 @@ namespace BBInterfaceNET.Tests
         }
 
         [Fact]
+        public void TheRootNodeIsNotRenamed()
+        {
+            CreateProject();
+            ProjectNodeBase projectNode = explorer.ProjectTree.Nodes[0];
+
+            explorer.RenameCommand.Execute(projectNode);
+
+            Assert.False(projectNode.Editing);
+        }
+
+        [Fact]
         public void ClosingRaisesProjectClosedWithTheProjectFile()
         {
             CreateProject();

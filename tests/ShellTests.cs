@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using BBInterfaceNET.Events;
@@ -95,16 +96,18 @@ namespace BBInterfaceNET.Tests
         }
 
         [Fact]
-        public void CloseProjectClosesAndDisablesGenerate()
+        public void CloseProjectClosesOnceAndDisablesGenerate()
         {
-            string closedPath = null;
-            events.GetEvent<CloseProjectEvent>().Subscribe(p => closedPath = p);
+            // The explorer module hands ProjectClosed on as CloseProjectEvent; the shell adds none.
+            var closed = new List<string>();
+            explorer.ProjectClosed += (s, e) => closed.Add(e.FilePath);
+            events.GetEvent<CloseProjectEvent>().Subscribe(p => closed.Add(p));
             shell.NewProjectCommand.Command.Execute(null);
 
             shell.CloseProjectCommand.Command.Execute(null);
 
             Assert.False(explorer.IsOpened());
-            Assert.Equal(Path.Combine(Path.Combine(root, "Demo"), "Demo.bbpx"), closedPath);
+            Assert.Equal(new[] { Path.Combine(root, "Demo", "Demo.bbpx") }, closed);
             Assert.False(shell.GenerateCommand.Command.CanExecute(null));
             Assert.False(shell.CloseProjectCommand.Command.CanExecute(null));
         }

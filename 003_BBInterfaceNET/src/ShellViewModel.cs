@@ -242,14 +242,10 @@ namespace BBInterfaceNET
         private void OnCloseProject()
         {
             var pe = container.Resolve<IProjectExplorer>();
-            // Read before CloseProject, while the path and name are still set; C:\Work\Demo and
-            // Demo give C:\Work\Demo\Demo, without extension.
-            string previousProjName = Path.Combine(pe.ProjectPath, pe.ProjectName);
+            // The explorer module publishes CloseProjectEvent when the explorer closes the project.
             pe.CloseProject();
             ProjectInfo.Clear();
 
-            CloseProjectEvent evt = eventAggregator.GetEvent<CloseProjectEvent>();
-            evt.Publish(previousProjName);
             ((DelegateCommand)GenerateCommand.Command).RaiseCanExecuteChanged();
             ((DelegateCommand)CloseProjectCommand.Command).RaiseCanExecuteChanged();
         }

@@ -1,4 +1,5 @@
 using System.Windows;
+using BBInterfaceNET.ViewModels;
 
 namespace BBInterfaceNET.Views
 {
@@ -13,11 +14,14 @@ namespace BBInterfaceNET.Views
         }
 
         /// <summary>
-        /// OK closes the dialog with a true result; Cancel closes it with false.
+        /// OK closes the dialog with a true result once a name and a location are given; Cancel
+        /// closes it with false.
         /// </summary>
         private void btnOk_Click(object sender, RoutedEventArgs e)
         {
-            this.DialogResult = true;
+            NewProjectViewModel viewModel = (NewProjectViewModel)DataContext;
+            if (!string.IsNullOrWhiteSpace(viewModel.ProjectName) && !string.IsNullOrWhiteSpace(viewModel.ProjectPath))
+                this.DialogResult = true;
         }
     }
 }

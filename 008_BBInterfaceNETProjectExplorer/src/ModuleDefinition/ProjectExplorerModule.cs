@@ -80,6 +80,13 @@ namespace BBInterfaceNET.ProjectExplorer.ModuleDefinition
                 // path.
                 eventAggregator.GetEvent<FileRenamedEvent>().Publish(new FileDataInfo { OldPath = args.OldPath, NewPath = args.NewPath });
             };
+
+            // Raised whenever the open project is closed, also by New or Open, so the designer
+            // closes that project's documents.
+            viewModel.ProjectClosed += (s, args) =>
+            {
+                eventAggregator.GetEvent<CloseProjectEvent>().Publish(args.FilePath);
+            };
         }
         #endregion
     }

@@ -460,8 +460,8 @@ namespace BBInterfaceNET.ProjectExplorer.ViewModels
         /// </summary>
         void OnDeleteItem(ProjectNodeBase currentNode)
         {
-            // must confirm delete operation
-            if (currentNode == null)
+            // must confirm delete operation; the project's root node cannot be deleted
+            if (currentNode == null || currentNode.Parent == null)
                 return;
 
             var result = MessageBox.Show("Do you want to delete this item?", "Delete", MessageBoxButton.YesNo);
@@ -541,11 +541,13 @@ namespace BBInterfaceNET.ProjectExplorer.ViewModels
 
         /// <summary>
         /// This only puts the node into edit mode. The name is applied later through RenameItem
-        /// with the previous name.
+        /// with the previous name. The project's root node, named after the project file, is not
+        /// renamed.
         /// </summary>
         void OnRenameItem(ProjectNodeBase currentNode)
         {
-            currentNode.Editing = true;
+            if (currentNode.Parent != null)
+                currentNode.Editing = true;
         }
 
         /// <summary>
