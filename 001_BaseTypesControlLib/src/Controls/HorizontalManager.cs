@@ -46,7 +46,7 @@ namespace BaseTypesControlLib.Controls
 			}
 
 			// The result is clamped to the original size, not the scroll-enlarged one. UseAll
-			// flags then stretch it up to that size.
+			// flags then stretch it up to that size; an unbounded height is not filled.
 			if (desired.Width > availableSize.Width)
 				desired.Width = availableSize.Width;
 
@@ -56,7 +56,7 @@ namespace BaseTypesControlLib.Controls
 			if (UseAllWidth && desired.Width < availableSize.Width)
 				desired.Width = availableSize.Width;
 
-			if (UseAllHeight && desired.Height < availableSize.Height)
+			if (UseAllHeight && desired.Height < availableSize.Height && !double.IsInfinity(availableSize.Height))
 				desired.Height = availableSize.Height;
 
 			return desired;

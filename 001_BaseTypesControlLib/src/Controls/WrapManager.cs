@@ -49,7 +49,7 @@ namespace BaseTypesControlLib.Controls
 
 			// The width is taken from the constraint whether or not UseAllWidth is set.
 			r.Width = constraint.Width;
-			if (UseAllHeight)
+			if (UseAllHeight && !double.IsInfinity(constraint.Height))
 				r.Height = constraint.Height;
 
 			return r;

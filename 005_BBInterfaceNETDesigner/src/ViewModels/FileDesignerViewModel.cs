@@ -334,6 +334,7 @@ namespace BBInterfaceNET.Designer.ViewModels
             {
                 ((MainScreen)Screen).Banner = field;
                 this.RaisePropertyChanged("Banner");
+                this.IsDirty = true;
             }
         }
 
@@ -344,6 +345,7 @@ namespace BBInterfaceNET.Designer.ViewModels
             {
                 ((MainScreen)Screen).Title = field;
                 this.RaisePropertyChanged("Title");
+                this.IsDirty = true;
             }
         }
 
@@ -354,6 +356,7 @@ namespace BBInterfaceNET.Designer.ViewModels
             {
                 ((MainScreen)Screen).Status = field;
                 this.RaisePropertyChanged("Status");
+                this.IsDirty = true;
             }
         }
 
@@ -502,8 +505,9 @@ namespace BBInterfaceNET.Designer.ViewModels
 
         private bool CanAdd()
         {
-            // Adding needs a selection to decide where the field goes.
-            if (SelectedField == null)
+            // Adding needs a selection to decide where the field goes: a manager, or a field inside
+            // one. A banner, title or status field that is not a manager has neither.
+            if (SelectedField == null || !(SelectedField is Manager) && SelectedField.Manager == null)
                 return false;
 
             return true;
