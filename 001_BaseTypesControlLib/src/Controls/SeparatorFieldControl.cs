@@ -23,7 +23,8 @@ namespace BaseTypesControlLib.Controls
 
 		/// <summary>
 		/// The separator fills the offered length along its axis and is fixed at 3 across it. A
-		/// horizontal separator is constraint-width by 3 high.
+		/// horizontal separator is constraint-width by 3 high; a vertical one leaves an unbounded
+		/// height unfilled, as in the designer's expanded view.
 		/// </summary>
 		protected override Size MeasureOverride(Size constraint)
 		{
@@ -36,7 +37,8 @@ namespace BaseTypesControlLib.Controls
 			}
 			else
 			{
-				size.Height = constraint.Height;
+				if (!double.IsInfinity(constraint.Height))
+					size.Height = constraint.Height;
 				size.Width = 3.0;
 			}
 
