@@ -33,8 +33,8 @@ namespace BaseTypesControlLib.Controls
         }
 
         /// <summary>
-        /// Editable and ReadOnly both default to true; they are separate properties and nothing
-        /// here keeps them consistent.
+        /// Editable defaults to true and ReadOnly to false, as on the field; they are separate
+        /// properties and nothing here keeps them consistent.
         /// </summary>
         public static readonly DependencyProperty EditableProperty = DependencyProperty.Register(
             "Editable",
@@ -49,7 +49,7 @@ namespace BaseTypesControlLib.Controls
             typeof(bool),
             typeof(ButtonFieldControl),
             new FrameworkPropertyMetadata(
-                true,
+                false,
                 FrameworkPropertyMetadataOptions.AffectsMeasure | FrameworkPropertyMetadataOptions.AffectsArrange));
 
         /// <summary>

@@ -59,13 +59,14 @@ namespace BaseTypesControlLib.Controls
 		}
 
 		/// <summary>
-		/// Always takes the full offered width.
+		/// Takes the full offered width; an unbounded width is not filled.
 		/// </summary>
 		protected override Size MeasureOverride(Size constraint)
 		{
 			Size size = base.MeasureOverride(constraint);
 
-			size.Width = constraint.Width;
+			if (!double.IsInfinity(constraint.Width))
+				size.Width = constraint.Width;
 
 			return size;
 		}

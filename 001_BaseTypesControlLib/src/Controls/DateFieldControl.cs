@@ -101,17 +101,17 @@ namespace BaseTypesControlLib.Controls
         }
 
         /// <summary>
-        /// Date then time joined by a space. DateTime with the defaults gives "d MMM yyyy HH:mm".
+        /// Date then time joined by a space. DateTime with the defaults gives "d MMM yyyy HH:mm";
+        /// Time alone gives "HH:mm".
         /// </summary>
         private string GetDateFormatString()
         {
             string ret = "";
             if (Mode == DateFieldMode.Date || Mode == DateFieldMode.DateTime)
                 ret += DateFormatToString(DateFormat);
-            // In Time mode ret is still empty, so the result starts with a space, for example "
-            // HH:mm".
+            // The space goes in only after a date, so Time mode starts with the time.
             if (Mode == DateFieldMode.Time || Mode == DateFieldMode.DateTime)
-                ret += " " + TimeFormatToString(TimeFormat);
+                ret += (ret.Length > 0 ? " " : "") + TimeFormatToString(TimeFormat);
             return ret;
         }
 

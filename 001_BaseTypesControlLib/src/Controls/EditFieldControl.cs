@@ -61,8 +61,9 @@ namespace BaseTypesControlLib.Controls
 			DisplayText = text;
 			Size size = base.MeasureOverride(constraint);
 
-			// Always takes the full offered width.
-			size.Width = constraint.Width;
+			// Takes the full offered width; an unbounded width is not filled.
+			if (!double.IsInfinity(constraint.Width))
+				size.Width = constraint.Width;
 
 			return size;
 		}

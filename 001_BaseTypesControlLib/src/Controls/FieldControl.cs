@@ -15,8 +15,8 @@ namespace BaseTypesControlLib.Controls
             Size size = base.MeasureOverride(constraint);
 
             // The fill flags are read through the interfaces, so a subclass stretches only by
-            // implementing IUseAllWidth or IUseAllHeight.
-            if (this is IUseAllWidth && ((IUseAllWidth)this).UseAllWidth)
+            // implementing IUseAllWidth or IUseAllHeight. An unbounded width is not filled.
+            if (this is IUseAllWidth && ((IUseAllWidth)this).UseAllWidth && !double.IsInfinity(constraint.Width))
                 size.Width = constraint.Width;
             if (this is IUseAllHeight && ((IUseAllHeight)this).UseAllHeight)
                 size.Height = constraint.Height;

@@ -1,3 +1,4 @@
+using System;
 using System.Windows;
 
 namespace BaseTypesControlLib.Controls
@@ -60,14 +61,15 @@ namespace BaseTypesControlLib.Controls
 		}
 
 		/// <summary>
-		/// The control always reports the full offered width, so the gauge stretches across its
-		/// container.
+		/// The control reports the full offered width, so the gauge stretches across its
+		/// container. An unbounded width is not filled.
 		/// </summary>
 		protected override Size MeasureOverride(Size constraint)
 		{
 			Size size = base.MeasureOverride(constraint);
 
-			size.Width = constraint.Width;
+			if (!double.IsInfinity(constraint.Width))
+				size.Width = constraint.Width;
 
 			return size;
 		}
@@ -104,7 +106,7 @@ namespace BaseTypesControlLib.Controls
 											propertymetadata);
 
 			propertymetadata =
-				new FrameworkPropertyMetadata(true,
+				new FrameworkPropertyMetadata(false,
 											  FrameworkPropertyMetadataOptions.
 												  AffectsMeasure |
 											  FrameworkPropertyMetadataOptions.
@@ -307,13 +309,13 @@ namespace BaseTypesControlLib.Controls
 		}
 
 		/// <summary>
-		/// For example, PercentValue 40 on a 250-wide track gives an indicator 100 wide. This does
-		/// nothing until the template parts are found.
+		/// For example, PercentValue 40 on a 250-wide track gives an indicator 100 wide; a Value below
+		/// Minimum gives an empty indicator. This does nothing until the template parts are found.
 		/// </summary>
 		void UpdateIndicator()
 		{
 			if (track != null && ind != null)
-				ind.Width = PercentValue / 100.0 * track.ActualWidth;
+				ind.Width = Math.Max(0, PercentValue) / 100.0 * track.ActualWidth;
 		}
 
 		/// <summary>

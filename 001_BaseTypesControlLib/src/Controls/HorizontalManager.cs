@@ -46,14 +46,14 @@ namespace BaseTypesControlLib.Controls
 			}
 
 			// The result is clamped to the original size, not the scroll-enlarged one. UseAll
-			// flags then stretch it up to that size; an unbounded height is not filled.
+			// flags then stretch it up to that size; an unbounded width or height is not filled.
 			if (desired.Width > availableSize.Width)
 				desired.Width = availableSize.Width;
 
 			if (desired.Height > availableSize.Height)
 				desired.Height = availableSize.Height;
 
-			if (UseAllWidth && desired.Width < availableSize.Width)
+			if (UseAllWidth && desired.Width < availableSize.Width && !double.IsInfinity(availableSize.Width))
 				desired.Width = availableSize.Width;
 
 			if (UseAllHeight && desired.Height < availableSize.Height && !double.IsInfinity(availableSize.Height))

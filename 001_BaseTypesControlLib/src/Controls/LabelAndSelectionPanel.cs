@@ -49,9 +49,9 @@ namespace BaseTypesControlLib.Controls
             txtText.Measure(availableSize);
             Size desiredSize;
             desiredSize = new Size();
-            // The panel always claims the full available width, so the value sits at the right
-            // edge.
-            desiredSize.Width = availableSize.Width;
+            // The panel claims the full available width, so the value sits at the right edge. An
+            // unbounded width takes only the label and the value side by side.
+            desiredSize.Width = double.IsInfinity(availableSize.Width) ? txtLabel.DesiredSize.Width + txtText.DesiredSize.Width : availableSize.Width;
             // Stacks when the label is wider than the width left beside the value. With 200
             // available and a 50 wide value, a 160 wide label stacks and the height becomes the
             // sum of both.
@@ -71,12 +71,13 @@ namespace BaseTypesControlLib.Controls
             txtLabel.Arrange(new Rect(0, 0, txtLabel.DesiredSize.Width, txtLabel.DesiredSize.Height));
             double top = 0;
             // Must use the same test as MeasureOverride, otherwise the value could overlap the
-            // label or leave a gap.
-            if (txtLabel.DesiredSize.Width > this.DesiredSize.Width - txtText.DesiredSize.Width)
+            // label or leave a gap. DesiredSize holds the margin too, so it is taken off.
+            double width = this.DesiredSize.Width - Margin.Left - Margin.Right;
+            if (txtLabel.DesiredSize.Width > width - txtText.DesiredSize.Width)
             {
                 top = txtLabel.DesiredSize.Height;
             }
-            txtText.Arrange(new Rect(this.DesiredSize.Width - txtText.DesiredSize.Width, top, txtText.DesiredSize.Width, txtText.DesiredSize.Height));
+            txtText.Arrange(new Rect(width - txtText.DesiredSize.Width, top, txtText.DesiredSize.Width, txtText.DesiredSize.Height));
             return DesiredSize;
         }
         #endregion

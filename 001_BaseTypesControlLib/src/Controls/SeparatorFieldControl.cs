@@ -23,8 +23,8 @@ namespace BaseTypesControlLib.Controls
 
 		/// <summary>
 		/// The separator fills the offered length along its axis and is fixed at 3 across it. A
-		/// horizontal separator is constraint-width by 3 high; a vertical one leaves an unbounded
-		/// height unfilled, as in the designer's expanded view.
+		/// horizontal separator is constraint-width by 3 high; either leaves an unbounded length
+		/// unfilled, as in the designer's expanded view.
 		/// </summary>
 		protected override Size MeasureOverride(Size constraint)
 		{
@@ -32,7 +32,8 @@ namespace BaseTypesControlLib.Controls
 
 			if (IsHorizontal)
 			{
-				size.Width = constraint.Width;
+				if (!double.IsInfinity(constraint.Width))
+					size.Width = constraint.Width;
 				size.Height = 3.0;
 			}
 			else

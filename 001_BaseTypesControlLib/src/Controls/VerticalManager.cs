@@ -49,8 +49,8 @@ namespace BaseTypesControlLib.Controls
                 desiredSize.Height = availableSize.Height;
 
             // The fill flags are applied after the cap, so the result never exceeds the available
-            // size. An unbounded height, as in the designer's expanded view, is not filled.
-            if (UseAllWidth && desiredSize.Width < availableSize.Width)
+            // size. An unbounded width or height, as in the designer's expanded view, is not filled.
+            if (UseAllWidth && desiredSize.Width < availableSize.Width && !double.IsInfinity(availableSize.Width))
                 desiredSize.Width = availableSize.Width;
             if (UseAllHeight && desiredSize.Height < availableSize.Height && !double.IsInfinity(availableSize.Height))
                 desiredSize.Height = availableSize.Height;

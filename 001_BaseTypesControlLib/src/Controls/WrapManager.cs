@@ -7,8 +7,8 @@ using Microsoft.Win32;
 namespace BaseTypesControlLib.Controls
 {
 	/// <summary>
-	/// A wrapping panel that always reports the full offered width. It can grow vertically when
-	/// VerticalScroll is set.
+	/// A wrapping panel that reports the full offered width, unless that width is unbounded. It can
+	/// grow vertically when VerticalScroll is set.
 	/// </summary>
 	public class WrapManager : WrapPanel, IUseAllWidth, IUseAllHeight
 	{
@@ -47,8 +47,10 @@ namespace BaseTypesControlLib.Controls
 			if (r.Height > constraint.Height)
 				r.Height = constraint.Height;
 
-			// The width is taken from the constraint whether or not UseAllWidth is set.
-			r.Width = constraint.Width;
+			// The width is taken from the constraint whether or not UseAllWidth is set; an unbounded
+			// width keeps the width the children need.
+			if (!double.IsInfinity(constraint.Width))
+				r.Width = constraint.Width;
 			if (UseAllHeight && !double.IsInfinity(constraint.Height))
 				r.Height = constraint.Height;
 
