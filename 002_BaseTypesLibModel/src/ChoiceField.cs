@@ -65,9 +65,8 @@ namespace BaseTypesLib.Model
             if( this.Label != null && this.Label.Trim( ).Length > 0 )
                 elem.SetAttributeValue( "Label", this.Label.Trim( ) );
 
-            // A negative index means no selection and is left out, so loading restores the field's
-            // current value, 0 for a new one.
-            if( this.SelectedIndex >= 0 )
+            // The default index 0 is left out; a negative index means no selection and is kept.
+            if( this.SelectedIndex != 0 )
                 elem.SetAttributeValue( "SelectedIndex", this.SelectedIndex );
 
             if( this.ReadOnly )

@@ -153,8 +153,8 @@ namespace BaseTypesLib.Model
         }
 
         /// <summary>
-        /// Unlike CheckboxField, this starts false, but GetXmlElement still writes the attribute
-        /// only when false. An unedited gauge therefore always saves Editable="false".
+        /// Unlike CheckboxField, this starts false, so GetXmlElement always writes the attribute
+        /// and a gauge set editable loads editable again.
         /// </summary>
         private bool editable;
         [DataMember]
@@ -173,7 +173,7 @@ namespace BaseTypesLib.Model
 
         /// <summary>
         /// Minimum, Maximum and Value are always written so the range round-trips. The flags are
-        /// written only when true, and Editable only when false.
+        /// written only when true, and Editable always.
         /// </summary>
         protected override XElement GetXmlElement()
         {
@@ -192,8 +192,7 @@ namespace BaseTypesLib.Model
 
             if (ReadOnly)
                 elem.SetAttributeValue("ReadOnly", ReadOnly);
-            if (!Editable)
-                elem.SetAttributeValue("Editable", Editable);
+            elem.SetAttributeValue("Editable", Editable);
             
             return elem;
         }

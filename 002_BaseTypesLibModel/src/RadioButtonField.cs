@@ -134,8 +134,7 @@ namespace BaseTypesLib.Model
 		}
 
 		/// <summary>
-		/// GroupName is written by GetXmlElement but is never read here, so it is lost when the
-		/// field is loaded.
+		/// Missing attributes leave the current values.
 		/// </summary>
 		protected override void FromXmlElement(XElement elem)
         {
@@ -144,6 +143,10 @@ namespace BaseTypesLib.Model
 			var attrLabel		= elem.Attributes( "Label" ).FirstOrDefault( );
 			if( attrLabel != null )
 				this.Label		= attrLabel.Value;
+
+			var attrGroupName	= elem.Attributes( "GroupName" ).FirstOrDefault( );
+			if( attrGroupName != null )
+				this.GroupName	= attrGroupName.Value;
 
 			var attrSelected		= elem.Attributes( "Selected" ).FirstOrDefault( );
 			if( attrSelected != null )

@@ -84,8 +84,8 @@ namespace BaseTypesLib.Model
         #region Protected methods
 
 		/// <summary>
-		/// Since Editable starts false, a new text field saves Editable="false", and the element
-		/// holds it until it is set true.
+		/// Since Editable starts false, it is always written, so a field set editable loads
+		/// editable again.
 		/// </summary>
 		protected override XElement GetXmlElement() {
 			var elem = base.GetXmlElement( );
@@ -101,8 +101,7 @@ namespace BaseTypesLib.Model
             if (this.ReadOnly)
                 elem.SetAttributeValue("ReadOnly", this.readOnly);
 
-            if (!this.Editable)
-                elem.SetAttributeValue("Editable", this.editable);
+            elem.SetAttributeValue("Editable", this.editable);
 
 			return elem;
 		}
