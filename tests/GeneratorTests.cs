@@ -60,6 +60,25 @@ namespace BBInterfaceNET.Tests
         }
 
         [Fact]
+        public void ChoicesUnnamedFieldsGaugeLabelsAndButtonFlagsBecomeValidCode()
+        {
+            string code = Transform(
+                "<MainScreen>" +
+                "<ObjectChoiceField><Choice Value=\"A\" /><Choice Value=\"B\" /></ObjectChoiceField>" +
+                "<ButtonField GenerateMember=\"false\" /><ButtonField Editable=\"false\" />" +
+                "<GaugeField />" +
+                "</MainScreen>");
+
+            // Choices are values of their field, not fields.
+            Assert.DoesNotContain("choice1", code);
+            Assert.Contains("objectChoiceField1.setChoices(choices);", code);
+            // The second button is declared under the name its initialization uses.
+            Assert.Contains("private ButtonField buttonField2;", code);
+            Assert.Contains("buttonField2.setEditable(false);", code);
+            Assert.Contains("gaugeField1.reset(null, 0, 100, 0);", code);
+        }
+
+        [Fact]
         public void FontsAndBackgroundsAreSetOnTheirFields()
         {
             string code = Transform(

@@ -248,6 +248,8 @@ namespace BBInterfaceNET.RuntimeTemplates {
 			ConstructBackground(parentName, elem);
 			return;
 		}				
+		if (elemName == "Choice")
+			return;
 		XElement tmpElem = elem;
 		if (elemName == "Banner" || elemName == "Title" || elemName == "Status")
 			tmpElem = elem.Elements().FirstOrDefault();
@@ -629,7 +631,7 @@ namespace BBInterfaceNET.RuntimeTemplates {
 		if (attrValue != null)
 			value = (int)attrValue;
 
-		WriteLine(string.Format("{0}.reset(\"{1}\", {2}, {3}, {4});", varName, txt??"null", min, max, value));
+		WriteLine(string.Format("{0}.reset({1}, {2}, {3}, {4});", varName, txt == null ? "null" : "\"" + txt + "\"", min, max, value));
 
 		var attr5 = elem.Attributes(@"Editable").FirstOrDefault();
 		if (attr5 != null)
@@ -799,7 +801,7 @@ namespace BBInterfaceNET.RuntimeTemplates {
 			WriteLine(string.Format("{0}.setLabel(\"{1}\");", varName, txtAttr.Value.Trim()));
 
 		var editableAttr = elem.Attributes(@"Editable").FirstOrDefault();
-		if (editableAttr != null && (bool)editableAttr)
+		if (editableAttr != null && !(bool)editableAttr)
 			WriteLine(string.Format("{0}.setEditable({1});", varName, editableAttr.Value));
 	}
 
@@ -1040,12 +1042,16 @@ namespace BBInterfaceNET.RuntimeTemplates {
 	{
 		Dictionary<string, int> typeIndex = new Dictionary<string, int>();
 		var elems = doc.Descendants().ToList();
-		string[] ignoreElems = { "Font", "Background", "Title", "Banner", "Status" };
+		string[] ignoreElems = { "Font", "Background", "Title", "Banner", "Status", "Choice" };
 		for (int i = 0; i < elems.Count; i++)
 		{						
 			if (ignoreElems.Contains(elems[i].Name.LocalName) || elems[i].Name.LocalName.EndsWith("Background"))
 				continue;
 			XElement elem = elems[i];
+			// The name is taken before a field without a member is skipped, so the counters stay
+			// in step with the initialization.
+			string typeName = UpperInitial(elem.Name.LocalName);
+			string varName = GetCurrentElementName(elem, typeIndex);
 			var genAttr = elem.Attributes(@"GenerateMember").SingleOrDefault();
 			if (genAttr != null && (!(bool)genAttr))
 				continue;
@@ -1055,9 +1061,6 @@ namespace BBInterfaceNET.RuntimeTemplates {
 			{
 				access = LowerInitial(visibAttr.Value);
 			}
-
-			string typeName = UpperInitial(elem.Name.LocalName);
-			string varName = GetCurrentElementName(elem, typeIndex);
 
 			WriteLine(string.Format("{0} {1} {2};", access, typeName, varName));
 			if (typeName == "RadioButtonField")
