@@ -57,13 +57,14 @@ namespace BBInterfaceNET.Designer.Behaviors
             base.OnAttached();
 
             this.AssociatedObject.AllowDrop = true;
-            // Handlers are hooked on Loaded, not here, so obj is only set once the element is
-            // loaded.
+            // Handlers are hooked on the first Loaded, not here, so obj is only set once the
+            // element is loaded. A later Loaded, as after switching tabs, hooks nothing again.
             AssociatedObject.Loaded += new RoutedEventHandler(AssociatedObject_Loaded);
         }
 
         void AssociatedObject_Loaded(object sender, RoutedEventArgs e)
         {
+            if (obj != null) return;
             obj = AssociatedObject;
 
             obj.MouseLeftButtonDown += new MouseButtonEventHandler(AssociatedObject_MouseLeftButtonDown);
@@ -81,7 +82,9 @@ namespace BBInterfaceNET.Designer.Behaviors
         {
             base.OnDetaching();
 
-            // Detaching before Loaded has run leaves obj null and these lines would throw.
+            AssociatedObject.Loaded -= new RoutedEventHandler(AssociatedObject_Loaded);
+            // Detaching before Loaded has run leaves obj null, with nothing hooked to unhook.
+            if (obj == null) return;
             obj.MouseLeftButtonDown -= new MouseButtonEventHandler(AssociatedObject_MouseLeftButtonDown);
             obj.MouseLeftButtonUp -= new MouseButtonEventHandler(AssociatedObject_MouseLeftButtonUp);
             obj.MouseMove -= new MouseEventHandler(AssociatedObject_MouseMove);

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Threading;
 using System.Collections.ObjectModel;
 using BBInterfaceNET.Events;
+using BBInterfaceNET.Events.Commands;
 using ExplorerInfrastructure;
 using System.Collections.Generic;
 using System.Linq;
@@ -173,7 +174,12 @@ namespace BBInterfaceNET.Designer.ViewModels
 			if (doc != null)
 			{
 				// only remove from model and not from file system since it has been already removed from there
-				Files.Remove(doc);
+				// The document leaves the global commands, so neither Save All writes it back nor its
+				// unsaved changes hold up shutdown, and it is dropped as a closed one.
+				InfrastructureCommands.SaveAllCommand.UnregisterCommand(doc.SaveCommand);
+				InfrastructureCommands.SaveCommand.UnregisterCommand(doc.SaveCommand);
+				InfrastructureCommands.ShutdownCommand.UnregisterCommand(doc.ShutdownCommand);
+				OnFileClosed(doc, EventArgs.Empty);
 			}
 		}
 

@@ -177,11 +177,12 @@ namespace BBInterfaceNET.Designer.ViewModels
                     (res) => 
                     { 
                         // A null answer means the dialog was cancelled, which aborts the close.
-                        // True saves first, then closes. False closes and discards the changes.
+                        // True saves first, then closes, unless the save failed and left the file
+                        // dirty. False closes and discards the changes.
                         if (!res.HasValue)
                             args.Cancel = true;
                         else if (res.HasValue && res.Value)
-                            { SaveOverride(); }
+                            { SaveOverride(); args.Cancel = this.IsDirty; }
                         else
                         { }
                     });
