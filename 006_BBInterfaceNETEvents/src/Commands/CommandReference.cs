@@ -22,7 +22,7 @@ namespace BBInterfaceNET.Events.Commands
 
         /// <summary>
         /// Moves the CanExecuteChanged subscription from the old command to the new one, so only
-        /// the current command raises this wrapper's event.
+        /// the current command raises this wrapper's event, to whoever subscribes to it at any time.
         /// </summary>
         private static void OnCommandPropertyChanged(DependencyObject o, DependencyPropertyChangedEventArgs e)
         {
@@ -31,10 +31,17 @@ namespace BBInterfaceNET.Events.Commands
             ICommand newCommand = e.NewValue as ICommand;
 
             if (oldCommand != null)
-                oldCommand.CanExecuteChanged -= commandReference.CanExecuteChanged;
+                oldCommand.CanExecuteChanged -= commandReference.OnCommandCanExecuteChanged;
 
             if (newCommand != null)
-                newCommand.CanExecuteChanged += commandReference.CanExecuteChanged;
+                newCommand.CanExecuteChanged += commandReference.OnCommandCanExecuteChanged;
+        }
+
+        private void OnCommandCanExecuteChanged(object sender, EventArgs e)
+        {
+            EventHandler handler = CanExecuteChanged;
+            if (handler != null)
+                handler(this, e);
         }
 
         /// <summary>
