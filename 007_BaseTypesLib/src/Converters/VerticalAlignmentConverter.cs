@@ -22,7 +22,7 @@ namespace BaseTypesLib.Converters
         case FieldVerticalAlignment.Bottom: return VerticalAlignment.Bottom;
       }
 
-      return FieldVerticalAlignment.Top;
+      return VerticalAlignment.Top;
     }
 
     /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 
 namespace BaseTypesLib.Model
@@ -250,7 +251,7 @@ namespace BaseTypesLib.Model
             // The margin is written as "Top, Right, Bottom, Left", for example "4, 0, 2, 8", and
             // FromXmlElement reads it back in the same order.
             if (this.Margin != new System.Windows.Thickness())
-                ele.SetAttributeValue("Margin", string.Format("{0}, {1}, {2}, {3}",
+                ele.SetAttributeValue("Margin", string.Format(CultureInfo.InvariantCulture, "{0}, {1}, {2}, {3}",
                                               Margin.Top, Margin.Right, Margin.Bottom, Margin.Left));
             return ele;
         }
@@ -292,16 +293,16 @@ namespace BaseTypesLib.Model
             if (att != null)
             {
                 // The value must split into exactly four parts; any other count is ignored. Each
-                // part must be an integer, since int.Parse throws on values such as "1.5".
+                // part is a number such as "1.5", written and read the same in every culture.
                 var margin = att.Value.Split(',');
                 if (margin.Length == 4)
                 {
                     // This writes to the backing field directly, so no Margin change notification
                     // is raised during load.
-                    this.margin.Top = int.Parse(margin[0].Trim());
-                    this.margin.Right = int.Parse(margin[1].Trim());
-                    this.margin.Bottom = int.Parse(margin[2].Trim());
-                    this.margin.Left = int.Parse(margin[3].Trim());
+                    this.margin.Top = double.Parse(margin[0].Trim(), CultureInfo.InvariantCulture);
+                    this.margin.Right = double.Parse(margin[1].Trim(), CultureInfo.InvariantCulture);
+                    this.margin.Bottom = double.Parse(margin[2].Trim(), CultureInfo.InvariantCulture);
+                    this.margin.Left = double.Parse(margin[3].Trim(), CultureInfo.InvariantCulture);
                 }
             }
             var ele = elem.Elements("Font").FirstOrDefault();

@@ -12,7 +12,7 @@ namespace BaseTypesLib.TypeConverters
     {
         public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType)
         {
-            if (typeof(Font) == destinationType)
+            if (typeof(string) == destinationType)
                 return true;
             else
                 return base.CanConvertTo(context, destinationType);

@@ -36,6 +36,7 @@ namespace BaseTypesLib.UiTypeEditors
                 ctrl = new BackgroundControl((Background)value);
             service.DropDownControl(ctrl);
             var bg = ctrl.GetBackground();
+            ctrl.Dispose();
             ctrl = null;
             return bg;
         }
@@ -58,15 +59,15 @@ namespace BaseTypesLib.UiTypeEditors
                 // The swatch takes its alpha from the Alpha property, while solid colours are
                 // painted opaque.
                 Color c = Color.FromArgb((int)b.Alpha, b.Color.R, b.Color.G, b.Color.B);
-                SolidBrush br = new SolidBrush(c);
-                e.Graphics.FillRectangle(br, e.Bounds);
+                using (SolidBrush br = new SolidBrush(c))
+                    e.Graphics.FillRectangle(br, e.Bounds);
             }
             else if (backg is SolidColorBackground)
             {
                 var b = (SolidColorBackground)backg;
                 Color c = Color.FromArgb(b.Color.R, b.Color.G, b.Color.B);
-                SolidBrush br = new SolidBrush(c);
-                e.Graphics.FillRectangle(br, e.Bounds);
+                using (SolidBrush br = new SolidBrush(c))
+                    e.Graphics.FillRectangle(br, e.Bounds);
             }
             else if (backg is LinearGradientBackground)
             {
@@ -77,6 +78,7 @@ namespace BaseTypesLib.UiTypeEditors
                 else
                     br = GetGradientBrush(false, b.Color1, b.Color2, e.Bounds.Width, e.Bounds.Height);
                 e.Graphics.FillRectangle(br, e.Bounds);
+                br.Dispose();
             }
         }
 
