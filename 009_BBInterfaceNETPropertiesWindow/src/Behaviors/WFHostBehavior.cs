@@ -26,13 +26,14 @@ namespace BBInterfaceNET.PropertiesWindow.Behaviors
 
         /// <summary>
         /// The hosted Child is looked up at load time, so the edit handler is only hooked once the
-        /// host has loaded.
+        /// host has loaded. A later Loaded replaces the hook rather than adding a second one.
         /// </summary>
         void AssociatedObject_Loaded(object sender, RoutedEventArgs e)
         {
             var grid = AssociatedObject.Child as PropertyGrid;
             if (grid != null)
             {
+                grid.PropertyValueChanged -= pg_PropertyValueChanged;
                 grid.PropertyValueChanged += pg_PropertyValueChanged;
             }
         }
@@ -63,21 +64,17 @@ namespace BBInterfaceNET.PropertiesWindow.Behaviors
         }
 
         /// <summary>
-        /// The edit handler is removed only when the current DataContext is a Field, and Loaded is
-        /// never unhooked.
+        /// Unhooks every handler, whatever the current DataContext.
         /// </summary>
         protected override void OnDetaching()
         {
             base.OnDetaching();
             AssociatedObject.DataContextChanged -= AssociatedObject_DataContextChanged;
-            var field = AssociatedObject.DataContext as Field;
-            if (field != null)
+            AssociatedObject.Loaded -= AssociatedObject_Loaded;
+            var grid = AssociatedObject.Child as PropertyGrid;
+            if (grid != null)
             {
-                var grid = AssociatedObject.Child as PropertyGrid;
-                if (grid != null)
-                {
-                    grid.PropertyValueChanged -= pg_PropertyValueChanged;
-                }
+                grid.PropertyValueChanged -= pg_PropertyValueChanged;
             }
         }
     }
