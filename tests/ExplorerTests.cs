@@ -78,6 +78,7 @@ namespace BBInterfaceNET.Tests
                     new XElement("file", new XAttribute("name", "\\f.bbfx")),
                     new XElement("file", new XAttribute("name", "\\a\\b\\c.bbfx")),
                     new XElement("file", new XAttribute("name", "\\a\\d.png")),
+                    new XElement("file", new XAttribute("name", "\\g\\b\\h.bbfx")),
                     new XElement("folder", new XAttribute("name", "\\e")))).Save(ProjectFile);
 
             ProjectInfo info = explorer.OpenProject(ProjectFile);
@@ -85,13 +86,15 @@ namespace BBInterfaceNET.Tests
             Assert.Equal("7.0", info.OsVersion);
             Assert.Equal(new Size(640, 480), info.ScreenSize);
             var top = explorer.ProjectTree.Nodes[0].Children;
-            Assert.Equal(new[] { "a", "e", "f.bbfx" }, top.Select(p => p.Name));
-            Assert.IsType<DirectoryNode>(top[1]);
-            Assert.IsType<FileNode>(top[2]);
+            Assert.Equal(new[] { "a", "g", "e", "f.bbfx" }, top.Select(p => p.Name));
+            Assert.IsType<DirectoryNode>(top[2]);
+            Assert.IsType<FileNode>(top[3]);
             Assert.Equal(new[] { "b", "d.png" }, top[0].Children.Select(p => p.Name));
             ProjectNodeBase c = top[0].Children[0].Children.Single();
             Assert.IsType<FileNode>(c);
             Assert.Equal("\\a\\b\\c.bbfx", c.GetPath());
+            // A folder named like one under another parent is a folder of its own.
+            Assert.Equal("\\g\\b\\h.bbfx", top[1].Children.Single().Children.Single().GetPath());
         }
 
         [Fact]

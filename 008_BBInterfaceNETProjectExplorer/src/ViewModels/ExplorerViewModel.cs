@@ -185,7 +185,7 @@ namespace BBInterfaceNET.ProjectExplorer.ViewModels
             // A "folder" entry stands for an otherwise empty directory. Once something is added
             // inside it, the parent's own entry is dropped, because the child's path already
             // implies it.
-            XElement prevEl = xdoc.Descendants("files").First().Descendants().Where(p => p.Attribute("name").Value.ToLower().Equals(dirDir.Substring(1).ToLower()))
+            XElement prevEl = xdoc.Descendants("files").First().Descendants().Where(p => p.Attribute("name").Value.ToLower().Equals(dirDir.ToLower()))
                 .SingleOrDefault();
 
             if (prevEl != null)
@@ -481,10 +481,10 @@ namespace BBInterfaceNET.ProjectExplorer.ViewModels
             // update xml file
             string fullProjPath = Path.Combine(ProjectTree.Path, ProjectTree.Nodes[0].Name);
             XElement projEl = XElement.Load(fullProjPath);
-            // Matching by substring removes the item's own entry and every entry below it, so a
-            // deleted folder takes its contents with it.
-            var elList = projEl.Descendants("files").First().Descendants().Where(p => p.Attribute("name").Value.ToLower().
-                Contains(relPath.ToLower())).ToList();
+            // Matching by path removes the item's own entry and every entry below it, so a
+            // deleted folder takes its contents with it, and no other entry that shares its name.
+            var elList = projEl.Descendants("files").First().Descendants().Where(p => (p.Attribute("name").Value.ToLower() + "\\").
+                StartsWith("\\" + relPath.ToLower() + "\\")).ToList();
 
             // list of files deleted from proj
             List<string> fileDeletedList = new List<string>();
@@ -594,7 +594,9 @@ namespace BBInterfaceNET.ProjectExplorer.ViewModels
 
             string fullProjPath = Path.Combine(ProjectTree.Path, ProjectTree.Nodes[0].Name);
             XElement projEl = XElement.Load(fullProjPath);
-            var elList = projEl.Element("files").Descendants().Where(p => p.Attribute("name").Value.ToLower().StartsWith(oldPath1.ToLower()));
+            // The item's own entry and the entries below it; a sibling whose name only starts the
+            // same is left alone.
+            var elList = projEl.Element("files").Descendants().Where(p => (p.Attribute("name").Value.ToLower() + "\\").StartsWith(oldPath1.ToLower() + "\\"));
 
             // list of files renamed
             List<Tuple<string, string>> fileRenamedList = new List<Tuple<string, string>>();
@@ -836,18 +838,20 @@ namespace BBInterfaceNET.ProjectExplorer.ViewModels
                             // previous node may have been created by the previous for loop
                             List<ProjectNodeBase> nodes = new List<ProjectNodeBase>();
                             ProjectTree.GetNodes(j, nodes);
-                            var dirs = nodes.Where(p => p.Name.ToLower().Equals(parts[j].ToLower()));
+                            // Matched by the whole path, so a same-named folder under another
+                            // parent is a node of its own.
+                            var dirs = nodes.Where(p => p.GetPath().ToLower().Equals(("\\" + string.Join("\\", parts, 0, j + 1)).ToLower()));
 
                             // only add if the current dir doesnt already exist
                             if (!dirs.Any())
                             {
-                                var prevPart = parts[j - 1];
+                                var prevPart = "\\" + string.Join("\\", parts, 0, j);
                                 nodes = new List<ProjectNodeBase>();
                                 ProjectTree.GetNodes(j - 1, nodes);
-                                // The parent is looked up by the previous segment's name at depth
-                                // j-1. It must already exist, because the loop adds segments in
+                                // The parent is looked up by the path of the previous segments at
+                                // depth j-1. It must already exist, because the loop adds segments in
                                 // order.
-                                ProjectNodeBase prev = nodes.Where(p => p.Name.ToLower().Equals(prevPart.ToLower())).First();
+                                ProjectNodeBase prev = nodes.Where(p => p.GetPath().ToLower().Equals(prevPart.ToLower())).First();
 
                                 ProjectNodeBase node1 = null;
                                 if (j == parts.Length - 1 && !item.IsDir)
