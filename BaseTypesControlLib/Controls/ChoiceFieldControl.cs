@@ -46,9 +46,9 @@ namespace BaseTypesControlLib.Controls
 
         private static void OnSelectedIndexPropertyChanged(DependencyObject o, DependencyPropertyChangedEventArgs e)
         {
-            ChoiceFieldControl tfc = o as ChoiceFieldControl;
-            if (tfc != null)
-                tfc.UpdateText();
+            ChoiceFieldControl control = o as ChoiceFieldControl;
+            if (control != null)
+                control.UpdateText();
         }
 
         /// <summary>

@@ -90,9 +90,9 @@ namespace BaseTypesControlLib.Controls
 
         private static void OnPropertyChanged(DependencyObject o, DependencyPropertyChangedEventArgs e)
         {
-            DateFieldControl tfc = o as DateFieldControl;
-            if (tfc != null)
-                tfc.UpdateText();
+            DateFieldControl control = o as DateFieldControl;
+            if (control != null)
+                control.UpdateText();
         }
 
         private void UpdateText()

@@ -38,9 +38,8 @@ namespace BaseTypesControlLib.Controls
 			if (label == null) label = "";
 			if (text == null) text = "";
 			string[] texts = text.Split(new char[] { ' ', '\n' });
-			string temp = label + texts[0];
 			// The brush only matters for drawing. Here the text is only measured.
-			var ft = new FormattedText(temp,
+			var ft = new FormattedText(label + texts[0],
 									   System.Globalization.
 										   CultureInfo.CurrentCulture,
 									   FlowDirection.LeftToRight,

@@ -11,7 +11,7 @@ namespace BaseTypesControlLib.Controls
 	[TemplatePart(Name = "PART_Indicator", Type = typeof(FrameworkElement))]
 	public class GaugeFieldControl : FieldControl
 	{
-		private FrameworkElement ind;
+		private FrameworkElement indicator;
 		private FrameworkElement track;
 
 		#region Properties
@@ -57,7 +57,7 @@ namespace BaseTypesControlLib.Controls
 			// GetTemplateChild returns null for a missing part. The field then stays null and
 			// UpdateIndicator becomes a no-op.
 			track = GetTemplateChild("PART_Track") as FrameworkElement;
-			ind = GetTemplateChild("PART_Indicator") as FrameworkElement;
+			indicator = GetTemplateChild("PART_Indicator") as FrameworkElement;
 		}
 
 		/// <summary>
@@ -314,8 +314,8 @@ namespace BaseTypesControlLib.Controls
 		/// </summary>
 		void UpdateIndicator()
 		{
-			if (track != null && ind != null)
-				ind.Width = Math.Max(0, PercentValue) / 100.0 * track.ActualWidth;
+			if (track != null && indicator != null)
+				indicator.Width = Math.Max(0, PercentValue) / 100.0 * track.ActualWidth;
 		}
 
 		/// <summary>

@@ -17,9 +17,9 @@ namespace BaseTypesControlLib.Controls
 		{
 			Size available = availableSize;
 			if (HorizontalScroll)
-				available.Width = 262143;
+				available.Width = MAX_SIZE;
 			if (VerticalScroll)
-				available.Height = 262143;
+				available.Height = MAX_SIZE;
 			Size desired = new Size();
 			UIElement lastElement = null;
 

@@ -78,9 +78,9 @@ namespace BaseTypesControlLib.Controls
 
         private static void OnPropertyChanged(DependencyObject o, DependencyPropertyChangedEventArgs e)
         {
-            NumericChoiceControl tfc = o as NumericChoiceControl;
-            if (tfc != null)
-                tfc.UpdateText();
+            NumericChoiceControl control = o as NumericChoiceControl;
+            if (control != null)
+                control.UpdateText();
         }
 
         protected override void UpdateText()

@@ -45,10 +45,10 @@ namespace BaseTypesControlLib.Controls
         /// </summary>
         private static void OnChoicesPropertyChanged(DependencyObject o, DependencyPropertyChangedEventArgs e)
         {
-            ObjectChoiceControl tfc = o as ObjectChoiceControl;
-            if (tfc != null)
+            ObjectChoiceControl control = o as ObjectChoiceControl;
+            if (control != null)
             {
-                tfc.CollectionChanged(
+                control.CollectionChanged(
                     (ObservableCollection<string>)e.OldValue,
                     (ObservableCollection<string>)e.NewValue);
             }

@@ -1,8 +1,6 @@
-using System.Timers;
 using System.Windows;
 using System.Windows.Controls;
 using BaseTypesLib.Interfaces;
-using Microsoft.Win32;
 
 namespace BaseTypesControlLib.Controls
 {

@@ -19,10 +19,10 @@ namespace BaseTypesControlLib.Converters
 		{
 			// values[0] is the horizontal space and values[1] the vertical. Both must be boxed
 			// ints or the cast throws. For example, (4, 2) gives Thickness(4, 2, 4, 2).
-			int space1 = (int)values[0];
-			int space2 = (int)values[1];
+			int horizontalSpace = (int)values[0];
+			int verticalSpace = (int)values[1];
 
-			return new Thickness(space1, space2, space1, space2);
+			return new Thickness(horizontalSpace, verticalSpace, horizontalSpace, verticalSpace);
 		}
 
 		public object[] ConvertBack(object value,

@@ -30,8 +30,7 @@ namespace BaseTypesControlLib.Converters
             string absolutePath = Path.Combine(projectDir, imagePath);
             if (File.Exists(absolutePath))
             {
-                BitmapImage image = new BitmapImage(new Uri(absolutePath, UriKind.RelativeOrAbsolute));
-                return image;
+                return new BitmapImage(new Uri(absolutePath, UriKind.RelativeOrAbsolute));
             }
             // A missing file gives null, so the bound image shows nothing instead of throwing.
             return null;

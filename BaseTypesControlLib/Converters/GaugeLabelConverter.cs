@@ -19,8 +19,8 @@ namespace BaseTypesControlLib.Converters
 		{
 			// values[0] is the label and values[1] the LabelAsProgress flag.
 			string label = (string)values[0];
-			bool lap = (bool)values[1];
-			if (lap) return null;
+			bool labelAsProgress = (bool)values[1];
+			if (labelAsProgress) return null;
 			return label;
 		}
 

@@ -20,17 +20,17 @@ namespace BaseTypesControlLib.Converters
             string label = (string)values[0];
             int val = (int)values[1];
             int percent = (int) values[2];
-            bool lap = (bool) values[3];
-            bool notext = (bool) values[4];
-            bool pe = (bool) values[5];
-            if (notext) return null;
-            string v = null;
-            if (lap) v = label;
-            else v = string.Format("{0}", val);
+            bool labelAsProgress = (bool) values[3];
+            bool noText = (bool) values[4];
+            bool showPercent = (bool) values[5];
+            if (noText) return null;
+            string text = null;
+            if (labelAsProgress) text = label;
+            else text = string.Format("{0}", val);
             // For example, Value 30 with Percent 15 shows "15 %" when the percent flag is set,
             // whatever the label flag says.
-            if (pe) v = string.Format("{0} %", percent);
-            return v;
+            if (showPercent) text = string.Format("{0} %", percent);
+            return text;
         }
 
 		public object[] ConvertBack(object value,
