@@ -229,7 +229,7 @@ namespace BBInterfaceNET
                 return;
 
             var pe = container.Resolve<IProjectExplorer>();
-            var info = pe.OpenProject(filePath);
+            pe.OpenProject(filePath);
 
             // Published only after the explorer has opened the file.
             OpenProjectEvent evt = eventAggregator.GetEvent<OpenProjectEvent>();

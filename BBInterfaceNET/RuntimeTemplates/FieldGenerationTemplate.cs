@@ -753,9 +753,9 @@ namespace BBInterfaceNET.RuntimeTemplates {
         if (hSpace > 0 || vSpace > 0)
             WriteLine(string.Format("{0}.setSpace({1}, {2});", varName, hSpace, vSpace));
 
-        var actionAttr = elem.Attributes(@"Bitmap").FirstOrDefault();  
-        if (actionAttr != null && actionAttr.Value.Trim().Length > 0)
-            WriteLine(string.Format("{0}.setBitmap(Bitmap.getBitmapResource(\"{1}\"));", varName, Path.GetFileName(actionAttr.Value)));
+        var bitmapAttr = elem.Attributes(@"Bitmap").FirstOrDefault();  
+        if (bitmapAttr != null && bitmapAttr.Value.Trim().Length > 0)
+            WriteLine(string.Format("{0}.setBitmap(Bitmap.getBitmapResource(\"{1}\"));", varName, Path.GetFileName(bitmapAttr.Value)));
 	}
 
 	void ConstructButton(XElement elem, string varName, string typeName)
