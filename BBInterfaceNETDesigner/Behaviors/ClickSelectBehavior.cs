@@ -56,7 +56,7 @@ namespace BBInterfaceNET.Designer.Behaviors
                 else
                 {
                     vm.SelectionChanged(f);
-                    vm.InvalidateCommands();    // handle *some* canexecute fici things
+                    vm.InvalidateCommands();    // handle *some* canexecute things
                     // Handled so outer handlers do not see the click and clear the selection
                     // again.
                     e.Handled = true;

@@ -129,8 +129,7 @@ namespace BBInterfaceNET.Designer.Behaviors
             Manager parentManager = currentManager.DataContext as Manager;
             if (droppingField != null && parentManager != null)    // avoid null issues
             {
-                int insertPos = -1;
-                insertPos = GetInsertPosition(currentManager, fauxElement);
+                int insertPos = GetInsertPosition(currentManager, fauxElement);
 
                 if (insertPos != -1)
                 {
@@ -163,9 +162,7 @@ namespace BBInterfaceNET.Designer.Behaviors
             FrameworkElement element = source as FrameworkElement;
             if (element != null)
             {
-                FileDesignerViewModel ret = element.DataContext as FileDesignerViewModel;
-                if (ret != null) return ret;
-                else return null;
+                return element.DataContext as FileDesignerViewModel;
             }
             else
                 return null;
@@ -309,10 +306,9 @@ namespace BBInterfaceNET.Designer.Behaviors
                     Manager parentManager = currentManager.DataContext as Manager;
                     if (droppingField != null && parentManager != null)    // avoid null issues
                     {
-                        int insertPos = -1;
                         // draggingObject is still in its old manager here, so the index accounts
                         // for its current slot.
-                        insertPos = GetInsertPosition(currentManager, draggingObject);
+                        int insertPos = GetInsertPosition(currentManager, draggingObject);
 
                         if (insertPos != -1)
                         {
@@ -348,7 +344,7 @@ namespace BBInterfaceNET.Designer.Behaviors
         /// </summary>
         int GetInsertPosition(FrameworkElement currentManager, FrameworkElement draggingObject)
         {
-            ItemsControl controlUderCursor = currentManager as ItemsControl;
+            ItemsControl controlUnderCursor = currentManager as ItemsControl;
             Point targetPoint = Mouse.GetPosition(currentManager);
             Manager currManager = currentManager.DataContext as Manager;
             // A manager with neither layout always appends at the end.
@@ -360,19 +356,19 @@ namespace BBInterfaceNET.Designer.Behaviors
             if (isVertical)
             {
                 // get the one that's directly underneath the cursor.
-                FrameworkElement elementUnderCursor = GetVertElementUnderneath(controlUderCursor, targetPoint);
+                FrameworkElement elementUnderCursor = GetVertElementUnderneath(controlUnderCursor, targetPoint);
                 if (elementUnderCursor == null)
                 {
                     // Cursor beyond the last element: append.
-                    pos = controlUderCursor.Items.Count;
-                    return controlUderCursor.Items.Count;
+                    pos = controlUnderCursor.Items.Count;
+                    return controlUnderCursor.Items.Count;
                 }
 
-                DependencyObject container = controlUderCursor.ItemContainerGenerator.ContainerFromItem(draggingObject.DataContext);
+                DependencyObject container = controlUnderCursor.ItemContainerGenerator.ContainerFromItem(draggingObject.DataContext);
 
                 int indexOfDraggingItem = -1;
-                if (container != null) indexOfDraggingItem = controlUderCursor.ItemContainerGenerator.IndexFromContainer(container);
-                int indexOfElementUnderCursor = controlUderCursor.ItemContainerGenerator.IndexFromContainer(controlUderCursor.ItemContainerGenerator.ContainerFromItem(elementUnderCursor.DataContext));
+                if (container != null) indexOfDraggingItem = controlUnderCursor.ItemContainerGenerator.IndexFromContainer(container);
+                int indexOfElementUnderCursor = controlUnderCursor.ItemContainerGenerator.IndexFromContainer(controlUnderCursor.ItemContainerGenerator.ContainerFromItem(elementUnderCursor.DataContext));
 
                 if (container == null)  // we're adding an element to the list
                 {
@@ -440,18 +436,18 @@ namespace BBInterfaceNET.Designer.Behaviors
             else if (isHorizontal)
             {
                 // get the one that's directly underneath the cursor.
-                FrameworkElement elementUnderCursor = GetHorizElementUnderneath(controlUderCursor, targetPoint);
+                FrameworkElement elementUnderCursor = GetHorizElementUnderneath(controlUnderCursor, targetPoint);
                 if (elementUnderCursor == null)
                 {
-                    pos = controlUderCursor.Items.Count;
-                    return controlUderCursor.Items.Count;
+                    pos = controlUnderCursor.Items.Count;
+                    return controlUnderCursor.Items.Count;
                 }
 
-                DependencyObject container = controlUderCursor.ItemContainerGenerator.ContainerFromItem(draggingObject.DataContext);
+                DependencyObject container = controlUnderCursor.ItemContainerGenerator.ContainerFromItem(draggingObject.DataContext);
 
                 int indexOfDraggingItem = -1;
-                if (container != null) indexOfDraggingItem = controlUderCursor.ItemContainerGenerator.IndexFromContainer(container);
-                int indexOfElementUnderCursor = controlUderCursor.ItemContainerGenerator.IndexFromContainer(controlUderCursor.ItemContainerGenerator.ContainerFromItem(elementUnderCursor.DataContext));
+                if (container != null) indexOfDraggingItem = controlUnderCursor.ItemContainerGenerator.IndexFromContainer(container);
+                int indexOfElementUnderCursor = controlUnderCursor.ItemContainerGenerator.IndexFromContainer(controlUnderCursor.ItemContainerGenerator.ContainerFromItem(elementUnderCursor.DataContext));
 
                 if (container == null)  // we're adding an element to the list
                 {
@@ -516,7 +512,7 @@ namespace BBInterfaceNET.Designer.Behaviors
             }
             else
             {
-                pos = controlUderCursor.Items.Count;
+                pos = controlUnderCursor.Items.Count;
             }
 
             return pos;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Input;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Events;
@@ -42,7 +41,6 @@ namespace BBInterfaceNET.Designer.ViewModels
         private DelegateCommand deleteCmd;
         private bool isExpanded = false;
         private DelegateCommand expandCmd;
-        private Assembly baseTypesAsm;
         private int fontSize;
 
         public FileDesignerViewModel(IEventAggregator eventAggregator,
@@ -465,8 +463,7 @@ namespace BBInterfaceNET.Designer.ViewModels
             var c = typeFound.GetConstructor(Type.EmptyTypes);
             if (c != null)
             {
-                var obj = c.Invoke(null);
-                return obj as Field;
+                return c.Invoke(null) as Field;
             }
             return null;
         }
