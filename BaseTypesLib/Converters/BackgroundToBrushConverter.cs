@@ -5,9 +5,6 @@ using System.Windows.Data;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using BaseTypesLib.Model.Backgrounds;
-using BaseColor = System.Windows.Media.Color;
-using SolidColorBrush = System.Windows.Media.SolidColorBrush;
-using GradientBrush = System.Windows.Media.LinearGradientBrush;
 
 namespace BaseTypesLib.Converters
 {
@@ -27,7 +24,7 @@ namespace BaseTypesLib.Converters
             if(value is TransparentColorBackground)
             {
                 var transparentBg = value as TransparentColorBackground;
-                var brush = new SolidColorBrush(BaseColor.FromArgb(transparentBg.Alpha,
+                var brush = new SolidColorBrush(Color.FromArgb(transparentBg.Alpha,
                     transparentBg.Color.R, transparentBg.Color.G, transparentBg.Color.B));
 
                 return brush;
@@ -36,7 +33,7 @@ namespace BaseTypesLib.Converters
             {
                 var solidBg = value as SolidColorBackground;
                 // Alpha is forced to 255, so a solid background is always opaque.
-                var brush = new SolidColorBrush(BaseColor.FromArgb(255, 
+                var brush = new SolidColorBrush(Color.FromArgb(255, 
                     solidBg.Color.R, solidBg.Color.G, solidBg.Color.B));
 
                 return brush;
@@ -58,7 +55,7 @@ namespace BaseTypesLib.Converters
 
         private Brush GetGradientBrush(LinearGradientBackground bg)
         {
-            var brush = new GradientBrush();
+            var brush = new LinearGradientBrush();
             brush.GradientStops.Add(new GradientStop(bg.Color1, 0));
             brush.GradientStops.Add(new GradientStop(bg.Color2, 1));
             // StartPoint and EndPoint are in relative units, so (0,0)-(1,0) runs left to right and

@@ -14,9 +14,9 @@ namespace BaseTypesLib.Converters
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             // An unboxing cast, so a null or non-FieldFontStyle value throws here.
-            var t = (FieldFontStyle)value;
+            var style = (FieldFontStyle)value;
 
-            if (t == FieldFontStyle.Italic)
+            if (style == FieldFontStyle.Italic)
                 return FontStyles.Italic;
 
             // Plain, Bold and Underlined all show as Normal, because only italic is a FontStyle in

@@ -84,7 +84,7 @@ namespace BaseTypesLib.Model
             {
                 // Compared as references, so assigning a different but equal background still
                 // raises Background changed.
-                if ((object)background != (object)value)
+                if (background != value)
                 {
                     background = value;
                     OnPropertyChanged("Background");
@@ -134,7 +134,7 @@ namespace BaseTypesLib.Model
             get { return manager; }
             set
             {
-                if ((object)manager != (object)value)
+                if (manager != value)
                 {
                     manager = value;
                     OnPropertyChanged("Manager");
@@ -347,8 +347,8 @@ namespace BaseTypesLib.Model
             // matches lead to the exception below.
             if (types.Count == 1)
             {
-                var ctro = types[0].GetConstructor(Type.EmptyTypes);
-                return ctro.Invoke(null) as Field;
+                var ctor = types[0].GetConstructor(Type.EmptyTypes);
+                return ctor.Invoke(null) as Field;
             }
             else
                 throw new Exception("Multiple types with the same name were detected");

@@ -144,30 +144,30 @@ namespace BaseTypesLib.Model
 
       // A missing attribute leaves the current value unchanged. A value that is not a valid
       // boolean makes the cast throw.
-      var ua = elem.Attributes("UseAllWidth").FirstOrDefault();
+      var attr = elem.Attributes("UseAllWidth").FirstOrDefault();
 
-      if (ua != null)
-        UseAllWidth = (bool)ua;
+      if (attr != null)
+        UseAllWidth = (bool)attr;
 
-       ua = elem.Attributes("UseAllHeight").FirstOrDefault();
-      if (ua != null)
-        UseAllHeight = (bool)ua;
+       attr = elem.Attributes("UseAllHeight").FirstOrDefault();
+      if (attr != null)
+        UseAllHeight = (bool)attr;
 
-       ua = elem.Attributes("HorizontalScroll").FirstOrDefault();
-      if (ua != null)
-        HorizontalScroll = (bool)ua;
+       attr = elem.Attributes("HorizontalScroll").FirstOrDefault();
+      if (attr != null)
+        HorizontalScroll = (bool)attr;
 
-       ua = elem.Attributes("VerticalScroll").FirstOrDefault();
-      if (ua != null)
-        VerticalScroll = (bool)ua;
+       attr = elem.Attributes("VerticalScroll").FirstOrDefault();
+      if (attr != null)
+        VerticalScroll = (bool)attr;
 
-       ua = elem.Attributes("HorizontalScrollBar").FirstOrDefault();
-      if (ua != null)
-        HorizontalScrollBar = (bool)ua;
+       attr = elem.Attributes("HorizontalScrollBar").FirstOrDefault();
+      if (attr != null)
+        HorizontalScrollBar = (bool)attr;
 
-       ua = elem.Attributes("VerticalScrollBar").FirstOrDefault();
-      if (ua != null)
-        VerticalScrollBar = (bool)ua;
+       attr = elem.Attributes("VerticalScrollBar").FirstOrDefault();
+      if (attr != null)
+        VerticalScrollBar = (bool)attr;
 
       // Every child element except Background and Font is treated as a field. A new element kind
       // stored under a container must be excluded here, or it will be loaded as a child.

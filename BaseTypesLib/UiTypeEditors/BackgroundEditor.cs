@@ -58,7 +58,7 @@ namespace BaseTypesLib.UiTypeEditors
                 var b = (TransparentColorBackground)backg;
                 // The swatch takes its alpha from the Alpha property, while solid colours are
                 // painted opaque.
-                Color c = Color.FromArgb((int)b.Alpha, b.Color.R, b.Color.G, b.Color.B);
+                Color c = Color.FromArgb(b.Alpha, b.Color.R, b.Color.G, b.Color.B);
                 using (SolidBrush br = new SolidBrush(c))
                     e.Graphics.FillRectangle(br, e.Bounds);
             }
@@ -89,15 +89,14 @@ namespace BaseTypesLib.UiTypeEditors
         private System.Drawing.Drawing2D.LinearGradientBrush GetGradientBrush(bool horiz, System.Windows.Media.Color c1, System.Windows.Media.Color c2, int w, int h)
         {
             System.Drawing.Point p = new System.Drawing.Point(0, 0);
-            System.Drawing.Point p2 = new System.Drawing.Point(w, h);
+            System.Drawing.Point p2;
             if (horiz)
                 p2 = new System.Drawing.Point(w, 0);
             else
                 p2 = new System.Drawing.Point(0, h);
             Color cc1 = Color.FromArgb(c1.R, c1.G, c1.B);
             Color cc2 = Color.FromArgb(c2.R, c2.G, c2.B);
-            var br = new System.Drawing.Drawing2D.LinearGradientBrush(p, p2, cc1, cc2);
-            return br;
+            return new System.Drawing.Drawing2D.LinearGradientBrush(p, p2, cc1, cc2);
         }
 
 

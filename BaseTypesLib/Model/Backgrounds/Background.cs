@@ -41,21 +41,21 @@ namespace BaseTypesLib.Model.Backgrounds
     /// Every concrete background must be listed here under its exact class name. Any unknown name
     /// throws, so a file holding an unlisted type cannot be loaded.
     /// </summary>
-    private static Background GetFromName(string p)
+    private static Background GetFromName(string name)
     {
-      if (p == "SolidColorBackground")
+      if (name == "SolidColorBackground")
         return new SolidColorBackground();
 
-      if (p == "TransparentColorBackground")
+      if (name == "TransparentColorBackground")
         return new TransparentColorBackground();
 
-      if (p == "LinearGradientBackground")
+      if (name == "LinearGradientBackground")
         return new LinearGradientBackground();
 
-      if (p == "ImageBackground")
+      if (name == "ImageBackground")
         return new ImageBackground();
 
-      throw new Exception(string.Format("Unknown background type '{0}'", p));
+      throw new Exception(string.Format("Unknown background type '{0}'", name));
     }
   }
 }
