@@ -164,12 +164,9 @@ namespace BBInterfaceNET.ProjectExplorer.ViewModels
                 i++;
             } while (Directory.Exists(Path.Combine(projDir, newDir)));
 
-            // get the unique name
-            string finalDir = newDir;
-
             // add it to the node
             DirectoryNode dir = new DirectoryNode();
-            dir.Name = finalDir;
+            dir.Name = newDir;
             currentNode.AddNode(dir);
 
             // add directory to disk
@@ -235,12 +232,9 @@ namespace BBInterfaceNET.ProjectExplorer.ViewModels
                 i++;
             } while (File.Exists(Path.Combine(projDir, newFile)));
 
-            // get the unique file name
-            string finalFile = newFile;
-            
             // add it to the node
             FileNode node = new FileNode();
-            node.Name = finalFile;
+            node.Name = newFile;
             currentNode.AddNode(node);
 
             // create the file on disk
@@ -288,15 +282,15 @@ namespace BBInterfaceNET.ProjectExplorer.ViewModels
             if (currentNode == null || currentNode is FileNode)
                 return;
 
-            OpenFileDialog ofl = new OpenFileDialog();
-            ofl.Filter = "Designer Files (*.bbfx)|*.bbfx|Image Files (*.bmp;*.jpg;*.jpeg;*.png)|*.bmp;*.jpg;*.jpeg;*.png";
-            ofl.Multiselect = true;
-            var result = ofl.ShowDialog();
+            OpenFileDialog dialog = new OpenFileDialog();
+            dialog.Filter = "Designer Files (*.bbfx)|*.bbfx|Image Files (*.bmp;*.jpg;*.jpeg;*.png)|*.bmp;*.jpg;*.jpeg;*.png";
+            dialog.Multiselect = true;
+            var result = dialog.ShowDialog();
 
             if (!result.HasValue || result.Value == false)
                 return;
 
-            string[] filenames = ofl.FileNames;
+            string[] filenames = dialog.FileNames;
             string projFile = Path.Combine(ProjectTree.Path, ProjectTree.Nodes[0].Name);
             XDocument xdoc = XDocument.Load(projFile);
             string dirDir = currentNode.GetPath();
@@ -358,11 +352,11 @@ namespace BBInterfaceNET.ProjectExplorer.ViewModels
                         currentNode.AddNode(node);
 
                         // update the proj file
-                        string relPath1 = node.GetPath();
-                        XElement fileEl = new XElement("file", new XAttribute("name", relPath1));
+                        string nodePath = node.GetPath();
+                        XElement fileEl = new XElement("file", new XAttribute("name", nodePath));
 
-                        XElement fl = xdoc.Descendants("files").First();
-                        fl.Add(fileEl);
+                        XElement files = xdoc.Descendants("files").First();
+                        files.Add(fileEl);
 
                         // add full path to the list of new files
                         fileCreatedList.Add(fullRefPath);
@@ -394,11 +388,11 @@ namespace BBInterfaceNET.ProjectExplorer.ViewModels
                             currentNode.AddNode(node);
 
                             // update the proj file
-                            string relPath1 = node.GetPath();
-                            XElement fileEl = new XElement("file", new XAttribute("name", relPath1));
+                            string nodePath = node.GetPath();
+                            XElement fileEl = new XElement("file", new XAttribute("name", nodePath));
 
-                            XElement fl = xdoc.Descendants("files").First();
-                            fl.Add(fileEl);
+                            XElement files = xdoc.Descendants("files").First();
+                            files.Add(fileEl);
 
                             // add full path to the list of new files
                             fileCreatedList.Add(fullRefPath);
@@ -407,8 +401,8 @@ namespace BBInterfaceNET.ProjectExplorer.ViewModels
                     else if (!fullPath.ToLower().Equals(fullRefPath.ToLower()))
                     {
                         // ask for user confirmation to overwrite it
-                        var result1 = MessageBox.Show("Do you want to overwrite?", "File Exists", MessageBoxButton.YesNo);
-                        if (result1 == MessageBoxResult.No)
+                        var answer = MessageBox.Show("Do you want to overwrite?", "File Exists", MessageBoxButton.YesNo);
+                        if (answer == MessageBoxResult.No)
                         {
                             continue;
                         }
@@ -433,11 +427,11 @@ namespace BBInterfaceNET.ProjectExplorer.ViewModels
                             currentNode.AddNode(node);
 
                             // update the proj file
-                            string relPath1 = node.GetPath();
-                            XElement fileEl = new XElement("file", new XAttribute("name", relPath1));
+                            string nodePath = node.GetPath();
+                            XElement fileEl = new XElement("file", new XAttribute("name", nodePath));
 
-                            XElement fl = xdoc.Descendants("files").First();
-                            fl.Add(fileEl);
+                            XElement files = xdoc.Descendants("files").First();
+                            files.Add(fileEl);
 
                             // add full path to the list of new files
                             fileCreatedList.Add(fullRefPath);
@@ -562,9 +556,9 @@ namespace BBInterfaceNET.ProjectExplorer.ViewModels
             {
                 // append the old extension name
                 string shortName = Path.GetFileNameWithoutExtension(currentNode.Name);
-                string ext1 = Path.GetExtension(oldName);
+                string oldExt = Path.GetExtension(oldName);
 
-                currentNode.Name = shortName + ext1;
+                currentNode.Name = shortName + oldExt;
             }
 
             string newPath =  Path.Combine(ProjectTree.Path, currentNode.GetPath().Substring(1));
@@ -586,17 +580,17 @@ namespace BBInterfaceNET.ProjectExplorer.ViewModels
             currentNode.Editing = false;
 
             // update xml file
-            string newPath1 = currentNode.GetPath();
+            string newRelPath = currentNode.GetPath();
             // The old path is the new path with its last segment swapped for the old name. For
             // example, "\imgs\b.png" renamed from "a.png" gives "\imgs\a.png".
-            string oldPath1 = newPath1.Remove(newPath1.LastIndexOf(currentNode.Name));
-            oldPath1 = oldPath1 + oldName;
+            string oldRelPath = newRelPath.Remove(newRelPath.LastIndexOf(currentNode.Name));
+            oldRelPath = oldRelPath + oldName;
 
             string fullProjPath = Path.Combine(ProjectTree.Path, ProjectTree.Nodes[0].Name);
             XElement projEl = XElement.Load(fullProjPath);
             // The item's own entry and the entries below it; a sibling whose name only starts the
             // same is left alone.
-            var elList = projEl.Element("files").Descendants().Where(p => (p.Attribute("name").Value.ToLower() + "\\").StartsWith(oldPath1.ToLower() + "\\"));
+            var elList = projEl.Element("files").Descendants().Where(p => (p.Attribute("name").Value.ToLower() + "\\").StartsWith(oldRelPath.ToLower() + "\\"));
 
             // list of files renamed
             List<Tuple<string, string>> fileRenamedList = new List<Tuple<string, string>>();
@@ -606,10 +600,10 @@ namespace BBInterfaceNET.ProjectExplorer.ViewModels
                 string newDir = dir;
                 
                 // replace the bit that has changed, with the new dir
-                if (newDir.ToLower().StartsWith(oldPath1.ToLower()))
+                if (newDir.ToLower().StartsWith(oldRelPath.ToLower()))
                 {
-                    newDir = newDir.Substring(oldPath1.Length);
-                    newDir = newPath1 + newDir;
+                    newDir = newDir.Substring(oldRelPath.Length);
+                    newDir = newRelPath + newDir;
                 }
 
                 el.SetAttributeValue("name", newDir);
@@ -636,7 +630,7 @@ namespace BBInterfaceNET.ProjectExplorer.ViewModels
             }
 
             // finally rename the actual file or folder
-            string oldFullPath = Path.Combine(ProjectTree.Path, oldPath1.Substring(1));
+            string oldFullPath = Path.Combine(ProjectTree.Path, oldRelPath.Substring(1));
             if (currentNode is DirectoryNode)
             {
                 if (Directory.Exists(oldFullPath) && !Directory.Exists(newPath) && !oldFullPath.ToLower().Equals(newPath.ToLower()))
@@ -816,21 +810,21 @@ namespace BBInterfaceNET.ProjectExplorer.ViewModels
                             // only add if this root dir doesnt already exist
                             if (!root.Any())
                             {
-                                ProjectNodeBase node1 = null;
+                                ProjectNodeBase childNode = null;
                                 if (j == parts.Length - 1 && !item.IsDir)
                                 {
-                                    node1 = new FileNode();
-                                    node1.Name = parts[j];
+                                    childNode = new FileNode();
+                                    childNode.Name = parts[j];
                                 }
                                 else
                                 {
-                                    node1 = new DirectoryNode();
-                                    node1.Name = parts[j];
+                                    childNode = new DirectoryNode();
+                                    childNode.Name = parts[j];
                                 }
 
                                 // this is a first level node so it directly
                                 // connects to the base directory
-                                ProjectTree.AddNode(ProjectTree.Nodes[0], node1);
+                                ProjectTree.AddNode(ProjectTree.Nodes[0], childNode);
                             }
                         }
                         else
@@ -853,19 +847,19 @@ namespace BBInterfaceNET.ProjectExplorer.ViewModels
                                 // order.
                                 ProjectNodeBase prev = nodes.Where(p => p.GetPath().ToLower().Equals(prevPart.ToLower())).First();
 
-                                ProjectNodeBase node1 = null;
+                                ProjectNodeBase childNode = null;
                                 if (j == parts.Length - 1 && !item.IsDir)
                                 {
-                                    node1 = new FileNode();
-                                    node1.Name = parts[j];
+                                    childNode = new FileNode();
+                                    childNode.Name = parts[j];
                                 }
                                 else
                                 {
-                                    node1 = new DirectoryNode();
-                                    node1.Name = parts[j];
+                                    childNode = new DirectoryNode();
+                                    childNode.Name = parts[j];
                                 }
 
-                                ProjectTree.AddNode(prev, node1);
+                                ProjectTree.AddNode(prev, childNode);
                             }
                         }
                     }
