@@ -29,10 +29,10 @@ namespace BBInterfaceNET.Toolbox.Behaviors
 			
 			if (dataContext is ToolboxItem)
 			{
-				ToolboxItem toolboxIndo = dataContext as ToolboxItem;				
+				ToolboxItem toolboxItem = dataContext as ToolboxItem;				
 				// The drag carries the assembly-qualified type name as a string, so the drop
 				// target must load the type from that name.
-				data = toolboxIndo.Type.AssemblyQualifiedName;
+				data = toolboxItem.Type.AssemblyQualifiedName;
 			}
 			
 			if (data == null)

@@ -23,9 +23,9 @@ namespace BBInterfaceNET.Toolbox.ModuleDefinition
             // supply IToolboxService.
             container.RegisterInstance<IToolboxService>(new ToolboxService(container));
             
-            IRegionManager rm = container.Resolve<IRegionManager>();
+            IRegionManager regionManager = container.Resolve<IRegionManager>();
             // The view is created and shown when the ToolboxRegion is first displayed, not here.
-            rm.RegisterViewWithRegion("ToolboxRegion", typeof(ToolboxView));
+            regionManager.RegisterViewWithRegion("ToolboxRegion", typeof(ToolboxView));
         }
     }
 }
